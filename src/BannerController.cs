@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Pauses recording and playback when a banner is clicked or a full-screen ad is shown, and records
+/// what was paused.
+/// </summary>
+public class BannerController : MonoBehaviour
+{
+    public GameObject PausePanel;
+    private MicrophoneRecord Recorder;
+    private AudioSource MainSource;
+
+    // Use this for initialization
+    void Start()
+    {
+        MainSource = GameObject.Find("RecordAudioSource").GetComponent<AudioSource>();
+        Recorder = GameObject.Find("Button_RECORD").GetComponent<MicrophoneRecord>();
+
+        // Handlers are never unsubscribed, so the events keep this object referenced.
+        AlraTec.Ad.Banner.Click += OnBannerClick;
+        AlraTec.Ad.Interstitial.Impression += OnFullBannerImpression;
+        Debug.Log("Banner show "+GlobalVariables.FullScreenBannerShow);
+    }
+
+    void OnBannerClick()
+    {
+        Debug.Log("Banner click");
+        if (Recorder.Recording)
+        {
+            Recorder.Pause();
+            // The Was* flags record what to restore; they are only set here, never cleared.
+            GlobalVariables.WasRecording = true;
+        }
+
+        if (MainSource.isPlaying)
+        {
+            MainSource.Pause();
+            GlobalVariables.WasPlaying = true;
+            Debug.Log("MainSource.isPlaying "+gameObject.name);
+        }
+
+        GlobalVariables.FullScreenBannerShow = true;
+
+        PausePanel.SetActive(true);
+    }
+
+    /// <summary>
+    /// Same pause steps as a banner click.
+    /// </summary>
+    void OnFullBannerImpression()
+    {
+        Debug.Log("Banner click");
+        if (Recorder.Recording)
+        {
+            Recorder.Pause();
+            GlobalVariables.WasRecording = true;
+        }
+
+        if (MainSource.isPlaying)
+        {
+            MainSource.Pause();
+            GlobalVariables.WasPlaying = true;
+            Debug.Log(MainSource.isPlaying);
+        }
+
+        GlobalVariables.FullScreenBannerShow = true;
+
+        PausePanel.SetActive(true);
+    }
+}

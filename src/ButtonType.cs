@@ -1,0 +1,8 @@
+/// <summary>
+/// Names match scroller's GoLeft and GoRight methods.
+/// </summary>
+public enum ButtonType
+{
+	GoLeft,
+	GoRight
+}

@@ -1,0 +1,7 @@
+namespace CustomCode
+{
+	/// <summary>
+	/// Event handler that carries no arguments.
+	/// </summary>
+	public delegate void EmptyEventHandler ();
+}
