@@ -28,7 +28,7 @@ public class BannerController : MonoBehaviour
         if (Recorder.Recording)
         {
             Recorder.Pause();
-            // The Was* flags record what to restore; they are only set here, never cleared.
+            // The Was* flags record what Resume restores; Resume clears them.
             GlobalVariables.WasRecording = true;
         }
 
@@ -66,5 +66,25 @@ public class BannerController : MonoBehaviour
         GlobalVariables.FullScreenBannerShow = true;
 
         PausePanel.SetActive(true);
+    }
+
+    /// <summary>
+    /// Goes on with what an ad paused and hides PausePanel, whose click calls this.
+    /// </summary>
+    public void Resume()
+    {
+        if (GlobalVariables.WasRecording)
+        {
+            Recorder.Unpause();
+        }
+
+        if (GlobalVariables.WasPlaying)
+        {
+            MainSource.UnPause();
+        }
+
+        GlobalVariables.WasRecording = GlobalVariables.WasPlaying = GlobalVariables.FullScreenBannerShow = false;
+
+        PausePanel.SetActive(false);
     }
 }

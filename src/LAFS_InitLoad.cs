@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Press and load handlers that do nothing.
+/// A press opens the file browser; the sound chosen there is loaded onto Obj_playButton. The load
+/// handler does nothing.
 /// </summary>
 public class LAFS_InitLoad : MonoBehaviour
 {
@@ -25,6 +26,7 @@ public class LAFS_InitLoad : MonoBehaviour
     {
         if (pressed)
         {
+            Obj_LAFS_main.GetComponent<LAFS_MainScr>().Init(Obj_playButton);
         }
 
     }

@@ -224,7 +224,7 @@ public class SavWav : MonoBehaviour
 	}
 	public float GetEstimatedWavSizeMB(AudioClip clip)
 	{
-		return ((GetComponent<AudioSource>().clip.samples*GetComponent<AudioSource>().clip.channels*2) / 1024.0f) / 1024.0f;
+		return ((clip.samples*clip.channels*2) / 1024.0f) / 1024.0f;
 	}
 
 	/// <summary>

@@ -7,7 +7,7 @@ using FenriVo;
 /// </summary>
 public static class Tools 
 {
- public static void HexToColor(this Color c, string hex)
+ public static void HexToColor(this ref Color c, string hex)
     {
         // Expects six hex digits after any "#" is removed, e.g. "#FF8000" gives 255/255, 128/255,
         // 0/255 with alpha 1; shorter input throws on Substring.

@@ -15,6 +15,7 @@ public class scroller : MonoBehaviour {
 		// spring stays null until GetSpring runs, 0.1 s after Start.
 		Invoke("GetSpring",0.1f);
 		centr=GameObject.Find("ScrollView").GetComponent<UICenterOnChild>();
+		centr.onCenter = delegate(GameObject centered) { GlobalVariables.ChoosedMicrophone = centered.transform.GetSiblingIndex() + 1; };
 		tmpChoosedMicrophone=GlobalVariables.ChoosedMicrophone;
 	}
 	private void GetSpring ()

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// button that plays and stops the take in "RecordAudioSource".
+/// </summary>
+public class PlayButton : MonoBehaviour
+{
+    void Update()
+    {
+        if (GetComponent<StateOfTheElement>().EVENT_ACTIVE)
+        {
+            GetComponent<StateOfTheElement>().EVENT_ACTIVE = false;
+            if (GetComponent<ButtonPressScript>().buttonPressed)
+            {
+                GameObject.Find("RecordAudioSource").GetComponent<AudioSource>().Play();
+                PlayerPrefs.SetInt("fplay", 1);
+            }
+            else
+            {
+                GameObject.Find("RecordAudioSource").GetComponent<AudioSource>().Stop();
+                PlayerPrefs.SetInt("fplay", 0);
+            }
+        }
+    }
+}

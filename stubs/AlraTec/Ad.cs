@@ -1,0 +1,29 @@
+// Stand-in for the ad SDK (an ad service, not rebuilt): no ad is shown; the host raises the events an
+// ad would, a banner click and a full-screen ad shown.
+namespace AlraTec
+{
+    public static class Ad
+    {
+        public static class Banner
+        {
+            public static event CustomCode.EmptyEventHandler Click;
+
+            /// <summary>Host: the user clicked the banner.</summary>
+            public static void Raise() { if (Click != null) Click(); }
+
+            /// <summary>Drops every handler, as a fresh start of the program.</summary>
+            public static void Reset() { Click = null; }
+        }
+
+        public static class Interstitial
+        {
+            public static event CustomCode.EmptyEventHandler Impression;
+
+            /// <summary>Host: a full-screen ad was shown.</summary>
+            public static void Raise() { if (Impression != null) Impression(); }
+
+            /// <summary>Drops every handler, as a fresh start of the program.</summary>
+            public static void Reset() { Impression = null; }
+        }
+    }
+}
