@@ -372,11 +372,11 @@ public class MicrophoneRecord : MonoBehaviour {
 		while(a < clip1samples*clip1channels)
 		{
 			samples3[a] = samples1[a] + samples2[b];
-			// Wraps the noise index back to zero after its last sample, so the noise repeats
-			// across the whole take.
+			// After its last sample the noise index is set to -1, so the increment below brings it
+			// back to zero and the noise repeats across the whole take.
 			if (b == clip2length)
 			{
-				b = 0;
+				b = -1;
 			}
 			a++;
 			b++;

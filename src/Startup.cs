@@ -147,7 +147,7 @@ public static class Startup
         autoOn.GO1.AddComponent<CircleRotation>().RotationSpeed = 2;
         autoOn.GO2.AddComponent<CircleRotation>().RotationSpeed = 2;
         GameObject tips = ScalePanel("Tips", ui, 0);
-        tips.AddComponent<UISprite>();
+        tips.AddComponent<UISprite>().spriteName = "Tips";
         tips.AddComponent<BoxCollider>();
         tips.AddComponent<CloseTheTips>();
         GameObject dontShow = Make("DontShow", tips, 0, -150);

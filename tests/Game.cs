@@ -70,7 +70,7 @@ static class Game
     /// <summary>A mono 44.1 kHz WAV of the given samples, as the microphone's input.</summary>
     public static string Wav(string name, float[] samples, int rate = 44100, int channels = 1)
     {
-        string path = Path.Combine(Path.GetTempPath(), "mic-tests", name);
+        string path = Path.Combine(Path.GetTempPath(), "mic-tests", "input" + Environment.ProcessId, name);
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var writer = new WaveFileWriter(path, new WaveFormat(rate, 16, channels)))
         {

@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using NAudio.Wave;
+using UnityEngine;
+using Xunit;
+
+public class RecordingTests
+{
+    [Fact]
+    public void AnAdPausesRecordingAndTappingPausePanelResumesIntoOneTake()
+    {
+        string voice = Game.Voice();
+        Game.Start(voice);
+        MicrophoneRecord recorder = Game.Get<MicrophoneRecord>("Button_RECORD");
+        int start = Record();
+        Game.Wait(1.5f);
+        AlraTec.Ad.Banner.Raise();
+        Assert.True(recorder.Paused);
+        Assert.True(GlobalVariables.FullScreenBannerShow);
+        Game.Wait(1);
+        int resume = (int)(Time.time * 44100);
+        Game.Find("PausePanel").SendMessage("OnClick");
+        Assert.True(recorder.Recording && !recorder.Paused);
+        Assert.False(GlobalVariables.FullScreenBannerShow || GlobalVariables.WasRecording);
+        Assert.Null(GameObject.Find("PausePanel"));
+        Game.Wait(1.5f);
+        Game.Tap("Button_RECORD");
+
+        float[] input;
+        float[] take = Take(voice, out input);
+        int first = Run(take, 1, input, start + 1);
+        int second = Run(take, first + 1, input, resume);
+        Assert.InRange(first, 1.48f * 44100, 1.5f * 44100);
+        Assert.InRange(second, 1.48f * 44100, 1.5f * 44100);
+        // TrimClip's join ends with about 0.5 s (22050 floats) left over after the second part.
+        Assert.Equal(first + 1 + second + 22050, take.Length, 2f);
+
+        Game.Tap("Button_RECORD");
+        AlraTec.Ad.Interstitial.Raise();
+        Assert.True(recorder.Paused && GlobalVariables.FullScreenBannerShow);
+        Game.Tap("PausePanel");
+        Assert.False(recorder.Paused || GlobalVariables.FullScreenBannerShow);
+    }
+
+    [Fact]
+    public void OverdubSavesTheFirstPartFollowedByTheSecond()
+    {
+        string voice = Game.Voice();
+        Game.Start(voice);
+        int start = Record();
+        Game.Wait(1);
+        int resume = (int)(Time.time * 44100);
+        Game.Find("Button_OVERDUB").SendMessage("OnClick");
+        Game.Wait(1);
+        Game.Tap("Button_RECORD");
+
+        float[] input;
+        float[] take = Take(voice, out input);
+        int first = Run(take, 1, input, start + 1);
+        // The second part's first float may hold its wrapped last one (the odd-count quirk).
+        int second = Run(take, first + 2, input, resume + 1);
+        Assert.InRange(first, 0.97f * 44100, 1f * 44100);
+        Assert.InRange(second, 0.97f * 44100, 1f * 44100);
+        Assert.Equal(take.Length, first + 2 + second);
+        Assert.Equal(1, Game.Find("RecList").transform.childCount);
+        Assert.Null(OverdubBtn.TempClip);
+    }
+
+    [Fact]
+    public void ChoosingTheNextMicrophoneAddsItsNoiseLoopedOverTheTake()
+    {
+        string voice = Game.Voice();
+        Game.Start(voice);
+        AudioClip noise = AudioClip.Create("Noise", 100, 2, 22050, false);
+        float[] data = new float[200];
+        for (int i = 0; i < data.Length; i++) data[i] = i / 1000f;
+        noise.SetData(data, 0);
+        Game.Get<GlobalVariables>("GlobalVar").MicrophoneSounds[1] = noise;
+        Game.Tap("ButtonRight");
+        Game.Frames(1);
+        Assert.Equal(2, GlobalVariables.ChoosedMicrophone);
+        Assert.Equal(2, PlayerPrefs.GetInt("fmicNumber"));
+
+        int start = Record();
+        Game.Wait(1);
+        Game.Tap("Button_RECORD");
+        float[] input;
+        float[] take = Take(voice, out input);
+        for (int i = 1; i < take.Length; i++)
+        {
+            Assert.Equal((short)((input[start + i] + data[i % 200]) * 32767) / 32768f, take[i]);
+        }
+    }
+
+    [Fact]
+    public void WithoutAMicrophoneRecordingRecordsNothingAndSaysSo()
+    {
+        Game.Start();
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            Game.Tap("Button_RECORD");
+            Game.Wait(1);
+            Game.Tap("Button_RECORD");
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Contains("Microphone not Connected", output.ToString());
+        Assert.Equal(0, Game.Find("RecList").transform.childCount);
+        Assert.False(Directory.Exists(Path.Combine(Game.Data, "temp")));
+    }
+
+    [Fact]
+    public void RecordingStopsItselfAtMaxRecordingTime()
+    {
+        Game.Start(Game.Voice());
+        MicrophoneRecord recorder = Game.Get<MicrophoneRecord>("Button_RECORD");
+        recorder.MaxRecordingTime = 1;
+        Game.Tap("Button_RECORD");
+        Game.Wait(0.7f);
+        Assert.True(recorder.Recording);
+        Game.Wait(0.5f);
+        Assert.False(recorder.Recording);
+        Assert.Equal("Record 1", GlobalVariables.LastLine.transform.FindChild("RecordTxt").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void ConcatenateClipsPutsTheEarlierClipFirstInTheClipsFormat()
+    {
+        Game.Start();
+        AudioClip earlier = AudioClip.Create("Earlier", 4, 1, 11025, false);
+        earlier.SetData(new float[] { 1, 2, 3, 4 }, 0);
+        AudioClip clip = AudioClip.Create("Clip", 3, 2, 22050, false);
+        clip.SetData(new float[] { 5, 6, 7, 8, 9, 10 }, 0);
+        Game.Get<OverdubBtn>("Button_OVERDUB").ConcatenateClips(ref clip, earlier);
+
+        float[] joined = new float[10];
+        clip.GetData(joined, 0);
+        Assert.Equal(new float[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, joined);
+        Assert.Equal(5, clip.samples);
+        Assert.Equal(2, clip.channels);
+        Assert.Equal(22050, clip.frequency);
+    }
+
+    [Fact]
+    public void QuittingDeletesTheTempTakes()
+    {
+        Game.Start(Game.Voice());
+        Game.Tap("Button_RECORD");
+        Game.Wait(0.5f);
+        Game.Tap("Button_RECORD");
+        Game.Frames(5);
+        string temp = Path.Combine(Game.Data, "temp");
+        Assert.Single(Directory.GetFiles(temp));
+        Engine.Quit();
+        Assert.False(Directory.Exists(temp));
+    }
+
+    /// <summary>Presses record; returns the index of the input sample the take starts at.</summary>
+    static int Record()
+    {
+        GameObject button = Game.Find("Button_RECORD");
+        button.SendMessage("OnPress", true);
+        Game.Frames(1);
+        button.SendMessage("OnPress", false);
+        return (int)(Time.time * 44100);
+    }
+
+    static float[] Take(string voice, out float[] input)
+    {
+        WaveFormat format;
+        Game.Frames(5);
+        input = Game.Read(voice, out format);
+        return Game.Read(GlobalVariables.LastLine.GetComponent<LineSoundBank>().RecordPath, out format);
+    }
+
+    /// <summary>How many samples of the take from at are the input from from, as saved to 16 bits.</summary>
+    static int Run(float[] take, int at, float[] input, int from)
+    {
+        int n = 0;
+        while (at + n < take.Length && take[at + n] == (short)(input[from + n] * 32767) / 32768f)
+        {
+            n++;
+        }
+        return n;
+    }
+}
