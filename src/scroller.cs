@@ -44,7 +44,7 @@ public class scroller : MonoBehaviour {
 		// dropped.
 		if((i = PlayerPrefs.GetInt("comcurrentLine"))!=-1)
 		{
-			if (GameObject.Find("RecList").transform.childCount != 0 && !GlobalVariables.FullScreenBannerShow)
+			if (GameObject.Find("RecList").transform.childCount > i && !GlobalVariables.FullScreenBannerShow)
 			{
 				GameObject.Find("RecList").transform.GetChild(i).gameObject.GetComponent<GlowLineElementWhenIChoosing>().OnPress(true);
 			}

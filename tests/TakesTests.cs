@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class TakesTests
+{
+    const string RecList = "UI Root/Main Camera/BottomPanel/TempListScrollWiev/RecList/";
+
+    static AudioSource Source
+    {
+        get { return Game.Get<AudioSource>("RecordAudioSource"); }
+    }
+
+    static void Take(float seconds)
+    {
+        Game.Tap("Button_RECORD");
+        Game.Wait(seconds);
+        Game.Tap("Button_RECORD");
+        Game.Frames(5);
+    }
+
+    static void Key(string key)
+    {
+        Input.PressKey(key);
+        Game.Frames(5);
+    }
+
+    [Fact]
+    public void PlayButtonPlaysAndStopsTheTake()
+    {
+        Game.Start(Game.Voice());
+        Take(1);
+        Game.Tap("Button_PLAY");
+        Assert.True(Source.isPlaying);
+        Assert.Equal(1, PlayerPrefs.GetInt("fplay"));
+        Game.Tap("Button_PLAY");
+        Assert.False(Source.isPlaying);
+        Assert.Equal(0, PlayerPrefs.GetInt("fplay"));
+    }
+
+    [Fact]
+    public void ChoosingALineMakesItGlowAndLoadsItsTake()
+    {
+        Game.Start(Game.Voice());
+        Take(1);
+        float first = Source.clip.length;
+        Thread.Sleep(1100);
+        Take(2);
+        Assert.NotEqual(first, Source.clip.length);
+        Game.Find("Line1").SendMessage("OnPress", true);
+        Assert.Equal("LineGlow", Game.Get<UISprite>("Line1").spriteName);
+        Assert.Equal("Line", Game.Get<UISprite>("Line2").spriteName);
+        Game.Frames(3);
+        Assert.Equal(first, Source.clip.length);
+    }
+
+    [Fact]
+    public void DeletingALineDeletesItsFileAndClosesTheGap()
+    {
+        Game.Start(Game.Voice());
+        Take(0.5f);
+        Thread.Sleep(1100);
+        Take(0.5f);
+        Thread.Sleep(1100);
+        Take(0.5f);
+        string wav = Game.Get<LineSoundBank>("Line2").RecordPath;
+        Assert.True(File.Exists(wav));
+        Game.Tap(RecList + "Line2/Delete");
+        Assert.False(File.Exists(wav));
+        Assert.Null(GameObject.Find("Line2"));
+        Assert.Equal(2, PlayerPrefs.GetInt("RemoveLine"));
+        Assert.Equal(-120f, Game.Find("Line3").transform.localPosition.y);
+        Game.Wait(0.12f);
+        Assert.Equal(-60f, Game.Find("Line3").transform.localPosition.y);
+        Assert.Equal(0f, Game.Find("Line1").transform.localPosition.y);
+    }
+
+    [Fact]
+    public void SaveWritesAListedWavAndFlashesTheSavePanel()
+    {
+        Game.Start(Game.Voice());
+        Assert.False(Game.Get<BoxCollider>("Button_SAVE").enabled);
+        PlayerPrefs.SetInt("comsave", 1);
+        Game.Frames(2);
+        Assert.Equal("Button_SAVE_off", Game.Get<UISprite>("Button_SAVE").spriteName);
+        Take(1);
+        Assert.Empty(Directory.GetFiles(Game.Data, "*.wav"));
+        Assert.Equal(0f, Game.Get<UIWidget>("SavePanel").alpha);
+
+        Game.Tap("Button_SAVE");
+        string name = Path.GetFileName(Directory.GetFiles(Game.Data, "*.wav").Single());
+        Assert.Matches(@"^Record_\d\d-\d\d-\d\d_\d\d-\d\d-\d\d\.wav$", name);
+        Assert.InRange(Game.Get<UIWidget>("SavePanel").alpha, 0.95f, 1f);
+        Game.Frames(1);
+        Assert.Equal(new[] { name }, Game.Find("SavedList").transform.Cast<Transform>().Select(t => t.GetComponent<UILabel>().text));
+        Game.Wait(2);
+        Assert.Equal(0f, Game.Get<UIWidget>("SavePanel").alpha);
+    }
+
+    [Fact]
+    public void SavWavWritesEveryChunkOfAStereoClip()
+    {
+        Game.Start();
+        float[] values = new float[3001 * 2];
+        for (int i = 0; i < values.Length; i++) values[i] = (i % 401) / 200f - 1f;
+        AudioClip clip = AudioClip.Create("chunks", 3001, 2, 22050, false);
+        clip.SetData(values, 0);
+        SavWav saver = Camera.main.GetComponent<SavWav>();
+        string path = saver.Save(clip, Path.Combine(Game.Data, "chunks.wav"));
+        for (int f = 0; f < 600 && saver.SavingPanel.activeSelf; f++) Game.Frames(1);
+
+        byte[] b = File.ReadAllBytes(path);
+        Assert.Equal(44 + values.Length * 2, b.Length);
+        Assert.Equal(b.Length - 8, BitConverter.ToInt32(b, 4));
+        Assert.Equal(b.Length - 44, BitConverter.ToInt32(b, 40));
+        Assert.Equal(2, BitConverter.ToInt16(b, 22));
+        Assert.Equal(22050, BitConverter.ToInt32(b, 24));
+        for (int i = 0; i < values.Length; i++)
+        {
+            Assert.Equal((short)(values[i] * 32767), BitConverter.ToInt16(b, 44 + 2 * i));
+        }
+    }
+
+    [Fact]
+    public void KeysRecordPlaySaveChangeMicrophoneAndChooseALine()
+    {
+        Game.Start(Game.Voice());
+        Key("r");
+        Game.Wait(1);
+        Key("r");
+        Game.Find("Line1");
+        Key("7");
+        Assert.Equal(-1, PlayerPrefs.GetInt("comcurrentLine"));
+        Key("p");
+        Assert.Equal(1, PlayerPrefs.GetInt("fplay"));
+        Key("6");
+        Assert.Single(Directory.GetFiles(Game.Data, "*.wav"));
+        Key("9");
+        Assert.Equal(2, GlobalVariables.ChoosedMicrophone);
+        Key("8");
+        Assert.Equal(1, GlobalVariables.ChoosedMicrophone);
+
+        Thread.Sleep(1100);
+        Take(0.5f);
+        Game.Find("Line1").SendMessage("OnPress", true);
+        Key("7");
+        Assert.Equal("LineGlow", Game.Get<UISprite>("Line2").spriteName);
+        Assert.Equal("Line", Game.Get<UISprite>("Line1").spriteName);
+    }
+
+    [Fact]
+    public void CommandsAreDroppedUnderTheBannerAndOnADisabledButton()
+    {
+        Game.Start(Game.Voice());
+        AlraTec.Ad.Banner.Raise();
+        Input.PressKey("r");
+        Input.PressKey("9");
+        Game.Frames(5);
+        Assert.Equal(0, PlayerPrefs.GetInt("frec"));
+        Assert.Equal(1, GlobalVariables.ChoosedMicrophone);
+        Assert.Equal(0, PlayerPrefs.GetInt("comrec"));
+        Assert.Equal(0, PlayerPrefs.GetInt("comright"));
+
+        Game.Tap("PausePanel");
+        Assert.False(GlobalVariables.FullScreenBannerShow);
+        Key("p");
+        Assert.Equal(0, PlayerPrefs.GetInt("fplay"));
+        Assert.Equal(0, PlayerPrefs.GetInt("complay"));
+    }
+}
