@@ -7,6 +7,30 @@ using Xunit;
 public class RecordingTests
 {
     [Fact]
+    public void RecordingATakeAddsALineAndWritesItsWav()
+    {
+        string voice = Game.Voice();
+        Game.Start(voice);
+        int start = Record();
+        Game.Wait(2.2f);
+        Game.Tap("Button_RECORD");
+
+        Assert.Equal("Record 1", Game.Get<UILabel>("UI Root/Main Camera/BottomPanel/TempListScrollWiev/RecList/Line1/RecordTxt").text);
+        Assert.Equal("00:02", GlobalVariables.LastLine.transform.FindChild("LengthTxt").GetComponent<UILabel>().text);
+        string wav = Assert.Single(Directory.GetFiles(Path.Combine(Game.Data, "temp")));
+        Assert.Equal(wav, GlobalVariables.LastLine.GetComponent<LineSoundBank>().RecordPath);
+        byte[] bytes = File.ReadAllBytes(wav);
+        Assert.Equal(bytes.Length - 8, BitConverter.ToInt32(bytes, 4));
+        Assert.Equal(bytes.Length - 44, BitConverter.ToInt32(bytes, 40));
+        Assert.Equal((2, 22050, 16), (BitConverter.ToInt16(bytes, 22), BitConverter.ToInt32(bytes, 24), BitConverter.ToInt16(bytes, 34)));
+        float[] input;
+        float[] take = Take(voice, out input);
+        Assert.InRange(take.Length / 44100f, 2.15f, 2.21f);
+        // An odd count of floats leaves one over in the stereo clip, which SetData wraps onto sample 0.
+        Assert.Equal(take.Length - 1, Run(take, 1, input, start + 1));
+    }
+
+    [Fact]
     public void AnAdPausesRecordingAndTappingPausePanelResumesIntoOneTake()
     {
         string voice = Game.Voice();
