@@ -157,7 +157,7 @@ public class MicrophoneRecord : MonoBehaviour {
 			else
 			{
 				//get samples from previous clip
-				float[] samples = new float[clip2.samples*2+44100];
+				float[] samples = new float[clip2.samples*2];
 				clip2.GetData(samples, 0);
 				
 				clip2 = null;
@@ -171,12 +171,10 @@ public class MicrophoneRecord : MonoBehaviour {
 				
 				//make new clip for multiple records
 				Debug.Log("nexttrim");
-				// The frame count subtracts 22050 floats, so the new segment is written to end one
-				// frame before the end of the clip, overlapping the slack left after the earlier
-				// take.
-				clip2 = AudioClip.Create("RecordedSound", (samples.Length+samples2.Length-22050)/2, 2, 22050, false);
+				// The new segment is written right after the earlier take.
+				clip2 = AudioClip.Create("RecordedSound", (samples.Length+samples2.Length)/2, 2, 22050, false);
 				clip2.SetData(samples, 0);
-				clip2.SetData(samples2, clip2.samples - (samples2.Length + 22050)/2 - 1);
+				clip2.SetData(samples2, samples.Length/2);
 				
 				samples = null;
 				samples2 = null;
@@ -251,15 +249,15 @@ public class MicrophoneRecord : MonoBehaviour {
 		// index out of range.
 		AudioClip ClipForNoise = globalVar.GetComponent<GlobalVariables>().MicrophoneSounds[GlobalVariables.ChoosedMicrophone-1];
 		
-		// Any overdub stored earlier is joined to the current take before the noise is added, then
-		// released so it is not joined twice.
+		clip2 = AddNoiseToClip(clip2, ClipForNoise);
+		
+		// Any overdub stored earlier already has its noise, so it is joined after the noise is
+		// added to the current take, then released so it is not joined twice.
 		if (OverdubBtn.TempClip != null)
 		{
 			Overdub.ConcatenateClips(ref clip2, OverdubBtn.TempClip);
 			OverdubBtn.TempClip = null;
 		}
-		
-		clip2 = AddNoiseToClip(clip2, ClipForNoise);
 
 		GameObject.Find("RecordAudioSource").GetComponent<AudioSource>().clip = clip2;
 		GameObject.Find("RecList").GetComponent<RecrodLineCreator>().AddLine();
@@ -372,8 +370,8 @@ public class MicrophoneRecord : MonoBehaviour {
 		while(a < clip1samples*clip1channels)
 		{
 			samples3[a] = samples1[a] + samples2[b];
-			// After its last sample the noise index is set to -1, so the increment below brings it
-			// back to zero and the noise repeats across the whole take.
+			// Wraps the noise index back to zero after its last sample, so the noise repeats
+			// across the whole take.
 			if (b == clip2length)
 			{
 				b = -1;

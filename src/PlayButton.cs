@@ -21,5 +21,11 @@ public class PlayButton : MonoBehaviour
                 PlayerPrefs.SetInt("fplay", 0);
             }
         }
+        // A take that played to its end releases the button, unless an ad paused it.
+        else if (GetComponent<ButtonPressScript>().buttonPressed && !GlobalVariables.WasPlaying && !GameObject.Find("RecordAudioSource").GetComponent<AudioSource>().isPlaying)
+        {
+            GetComponent<ButtonPressScript>().OnPress(true);
+            GetComponent<ButtonPressScript>().OnPress(false);
+        }
     }
 }

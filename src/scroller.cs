@@ -10,12 +10,15 @@ public class scroller : MonoBehaviour {
 	private UICenterOnChild centr; 
 	private int i;
 	private int tmpChoosedMicrophone;
+	private GameObject buttonLeft;
 	private void Start(){
 		i=0;
 		// spring stays null until GetSpring runs, 0.1 s after Start.
 		Invoke("GetSpring",0.1f);
 		centr=GameObject.Find("ScrollView").GetComponent<UICenterOnChild>();
-		centr.onCenter = delegate(GameObject centered) { GlobalVariables.ChoosedMicrophone = centered.transform.GetSiblingIndex() + 1; };
+		// ButtonLeft hides itself after start, so it is kept here to show it past microphone 1.
+		buttonLeft=GameObject.Find("ButtonLeft");
+		centr.onCenter = delegate(GameObject centered) { GlobalVariables.ChoosedMicrophone = centered.transform.GetSiblingIndex() + 1; buttonLeft.SetActive(GlobalVariables.ChoosedMicrophone > 1); };
 		tmpChoosedMicrophone=GlobalVariables.ChoosedMicrophone;
 	}
 	private void GetSpring ()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using NAudio.Wave;
 using UnityEngine;
 using Xunit;
@@ -56,8 +57,7 @@ public class RecordingTests
         int second = Run(take, first + 1, input, resume);
         Assert.InRange(first, 1.48f * 44100, 1.5f * 44100);
         Assert.InRange(second, 1.48f * 44100, 1.5f * 44100);
-        // TrimClip's join ends with about 0.5 s (22050 floats) left over after the second part.
-        Assert.Equal(first + 1 + second + 22050, take.Length, 2f);
+        Assert.Equal(first + 1 + second, take.Length);
 
         Game.Tap("Button_RECORD");
         AlraTec.Ad.Interstitial.Raise();
@@ -67,10 +67,13 @@ public class RecordingTests
     }
 
     [Fact]
-    public void OverdubSavesTheFirstPartFollowedByTheSecond()
+    public void OverdubSavesTheFirstPartFollowedByTheSecondEachWithTheNoiseOnce()
     {
         string voice = Game.Voice();
         Game.Start(voice);
+        AudioClip noise = AudioClip.Create("Noise", 100, 2, 22050, false);
+        noise.SetData(Enumerable.Repeat(0.1f, 200).ToArray(), 0);
+        Game.Get<GlobalVariables>("GlobalVar").MicrophoneSounds[0] = noise;
         int start = Record();
         Game.Wait(1);
         int resume = (int)(Time.time * 44100);
@@ -80,9 +83,9 @@ public class RecordingTests
 
         float[] input;
         float[] take = Take(voice, out input);
-        int first = Run(take, 1, input, start + 1);
+        int first = Run(take, 1, input, start + 1, 0.1f);
         // The second part's first float may hold its wrapped last one (the odd-count quirk).
-        int second = Run(take, first + 2, input, resume + 1);
+        int second = Run(take, first + 2, input, resume + 1, 0.1f);
         Assert.InRange(first, 0.97f * 44100, 1f * 44100);
         Assert.InRange(second, 0.97f * 44100, 1f * 44100);
         Assert.Equal(take.Length, first + 2 + second);
@@ -100,6 +103,7 @@ public class RecordingTests
         for (int i = 0; i < data.Length; i++) data[i] = i / 1000f;
         noise.SetData(data, 0);
         Game.Get<GlobalVariables>("GlobalVar").MicrophoneSounds[1] = noise;
+        Game.Wait(0.3f);
         Game.Tap("ButtonRight");
         Game.Frames(1);
         Assert.Equal(2, GlobalVariables.ChoosedMicrophone);
@@ -114,6 +118,18 @@ public class RecordingTests
         {
             Assert.Equal((short)((input[start + i] + data[i % 200]) * 32767) / 32768f, take[i]);
         }
+
+        for (int i = 0; i < 4; i++) Game.Tap("ButtonRight");
+        Assert.Equal(4, GlobalVariables.ChoosedMicrophone);
+        Game.Tap("ButtonLeft");
+        Assert.Equal(3, GlobalVariables.ChoosedMicrophone);
+        Assert.Equal(new Vector3(-600, 60, 0), Game.Find("ScrollView").transform.localPosition);
+        for (int i = 0; i < 3; i++) Key("8");
+        Assert.Equal(1, GlobalVariables.ChoosedMicrophone);
+        Assert.Null(GameObject.Find("ButtonLeft"));
+        Key("9");
+        Assert.Equal(2, GlobalVariables.ChoosedMicrophone);
+        Game.Find("ButtonLeft");
     }
 
     [Fact]
@@ -184,6 +200,12 @@ public class RecordingTests
         Assert.False(Directory.Exists(temp));
     }
 
+    static void Key(string key)
+    {
+        Input.PressKey(key);
+        Game.Frames(2);
+    }
+
     /// <summary>Presses record; returns the index of the input sample the take starts at.</summary>
     static int Record()
     {
@@ -203,10 +225,10 @@ public class RecordingTests
     }
 
     /// <summary>How many samples of the take from at are the input from from, as saved to 16 bits.</summary>
-    static int Run(float[] take, int at, float[] input, int from)
+    static int Run(float[] take, int at, float[] input, int from, float noise = 0)
     {
         int n = 0;
-        while (at + n < take.Length && take[at + n] == (short)(input[from + n] * 32767) / 32768f)
+        while (at + n < take.Length && take[at + n] == (short)((input[from + n] + noise) * 32767) / 32768f)
         {
             n++;
         }

@@ -39,6 +39,14 @@ public class TakesTests
         Game.Tap("Button_PLAY");
         Assert.False(Source.isPlaying);
         Assert.Equal(0, PlayerPrefs.GetInt("fplay"));
+
+        Game.Tap("Button_PLAY");
+        Game.Wait(1.2f);
+        Assert.False(Source.isPlaying);
+        Assert.Equal(0, PlayerPrefs.GetInt("fplay"));
+        Assert.Equal("Button_PLAY_off", Game.Get<UISprite>("Button_PLAY").spriteName);
+        Game.Tap("Button_PLAY");
+        Assert.True(Source.isPlaying);
     }
 
     [Fact]

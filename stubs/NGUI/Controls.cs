@@ -119,13 +119,12 @@ public class UICenterOnChild : MonoBehaviour
     public delegate void OnCenterCallback(GameObject centeredObject);
 
     public OnCenterCallback onCenter;
-    public GameObject centeredObject;
 
-    /// <summary>Moves this object so the child is centred.</summary>
+    /// <summary>Moves this object along x so the child is centred.</summary>
     public void CenterOn(Transform target)
     {
-        transform.localPosition = new Vector3(0, 0, 0) - target.localPosition;
-        centeredObject = target.gameObject;
-        if (onCenter != null) onCenter(centeredObject);
+        Vector3 position = transform.localPosition;
+        transform.localPosition = new Vector3(-target.localPosition.x, position.y, position.z);
+        if (onCenter != null) onCenter(target.gameObject);
     }
 }
