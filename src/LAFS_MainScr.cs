@@ -134,7 +134,7 @@ public class LAFS_MainScr : MonoBehaviour {
                     }
 
                     V_ele = Obj_main.GetComponent<LAFS_SliderSystem>().AddElement( false );
-                    V_ele.GetComponent<LAFS_slider_element>().SetPath( path_folder[i] , V_path_new , string.Empty , true );
+                    V_ele.GetComponent<LAFS_slider_element>().SetPath( path_folder[i] + "/" , V_path_new , string.Empty , true );
 
                 }
 

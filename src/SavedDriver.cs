@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.IO;
-using System.Linq;
 
 /// <summary>
 /// Lists the takes saved in persistentDataPath, one label per WAV file; takes in temp/ are not
@@ -23,7 +22,9 @@ public class SavedDriver : MonoBehaviour
         }
 
         int i = 0;
-        foreach (string file in Directory.GetFiles(Application.persistentDataPath, "*.wav").OrderBy(f => f))
+        string[] files = Directory.GetFiles(Application.persistentDataPath, "*.wav");
+        System.Array.Sort(files);
+        foreach (string file in files)
         {
             UILabel label = NGUITools.AddChild<UILabel>(gameObject);
             label.name = label.text = Path.GetFileName(file);

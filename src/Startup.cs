@@ -182,7 +182,7 @@ public static class Startup
         GameObject lafsPanel = SpriteObject("LAFS_Panel", lafs, 0, 0);
         GameObject upper = Make("LAFS_UpperPanel", lafsPanel, 0, 310);
         Label("LAFS_label_way", upper, 0, 0);
-        Label("LAFS_label_message", upper, 0, -30).AddComponent<LAFS_MessageError>();
+        Label("LAFS_label_message", upper, 0, -30).AddComponent<LAFS_MessageError>().GetComponent<UILabel>().text = "The file is over 2 MB";
         Make("LAFS_BackButton", upper, -580, 0).AddComponent<LAFS_BackButton>().gameObject.AddComponent<BoxCollider>();
         Make("LAFS_BackFolderButton", upper, -480, 0).AddComponent<LAFS_BackFolderButton>().gameObject.AddComponent<BoxCollider>();
         GameObject mainPanel = Make("LAFS_main_panel", lafsPanel, 0, -50);

@@ -12,9 +12,10 @@ public class UserInterfaceTemplate : MonoBehaviour
             AddBoxCollider(_Obj);
         }
         UIButton _Button = _Obj.AddComponent<UIButton>();
-        // The listener resets the button colours on every click and also adds another analytics
-        // listener each time, so reports grow per click.
-        EventDelegate.Add(_Button.onClick, delegate { _Obj.GetComponent<UIButton>().ResetColorParametrs(); _Obj.GetComponent<UIButton>().AMAnaliticsListenOnClickEvent(_Obj.name);  Debug.Log(_Obj.name + " pressed"); });
+        // The listener resets the button colours on every click; the analytics listener is added
+        // once, so each click is reported once.
+        EventDelegate.Add(_Button.onClick, delegate { _Obj.GetComponent<UIButton>().ResetColorParametrs(); Debug.Log(_Obj.name + " pressed"); });
+        _Button.AMAnaliticsListenOnClickEvent(_Obj.name);
     }
     public GameObject CreateLabel(GameObject parent, string name, string text)
     {
@@ -91,8 +92,7 @@ public class UserInterfaceTemplate : MonoBehaviour
         Obj.name = name;
         UISprite _Sprite = Obj.AddComponent<UISprite>();
         _Sprite.atlas = _Atlas;
-        // On a missing sprite the widget keeps its default size and the warning names the object,
-        // not the sprite.
+        // On a missing sprite the widget keeps its default size and the warning names the sprite.
         if (_Atlas.GetSprite(sprite) != null)
         {
             _Sprite.spriteName = sprite;
@@ -101,7 +101,7 @@ public class UserInterfaceTemplate : MonoBehaviour
         }
         else
         {
-            Debug.LogWarning("MAD UI WARNING: Sprite with name " + name + " isn't found");
+            Debug.LogWarning("MAD UI WARNING: Sprite with name " + sprite + " isn't found");
         }
 
         _Sprite.depth = parent.GetComponent<UIWidget>().depth + 1;
@@ -126,7 +126,7 @@ public class UserInterfaceTemplate : MonoBehaviour
         }
         else
         {
-            Debug.LogWarning("MAD UI WARNING: Sprite with name " + name + " isn't found");
+            Debug.LogWarning("MAD UI WARNING: Sprite with name " + sprite + " isn't found");
         }
         _Sprite.depth = parent.GetComponent<UIWidget>().depth + 1;
 
@@ -150,7 +150,7 @@ public class UserInterfaceTemplate : MonoBehaviour
         }
         else
         {
-            Debug.LogWarning("MAD UI WARNING: Sprite with name " + name + " isn't found");
+            Debug.LogWarning("MAD UI WARNING: Sprite with name " + sprite + " isn't found");
         }
         _Sprite.depth = parent.GetComponent<UIWidget>().depth + 1;
 

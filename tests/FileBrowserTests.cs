@@ -100,7 +100,8 @@ public class FileBrowserTests
     public void BrowserListsFoldersAndLowerCaseAudioRefusesBigFilesAndNavigates()
     {
         string dir = Open("a.wav");
-        Directory.CreateDirectory(Path.Combine(dir, "sub"));
+        Directory.CreateDirectory(Path.Combine(dir, "sub", "deep"));
+        Game.Wav(Path.Combine(dir, "sub", "inner.wav"), new float[8]);
         File.WriteAllBytes(Path.Combine(dir, "big.wav"), File.ReadAllBytes(Path.Combine(dir, "a.wav")).Take(44).Concat(new byte[2097109]).ToArray());
         File.WriteAllBytes(Path.Combine(dir, "b.mp3"), new byte[8]);
         File.WriteAllBytes(Path.Combine(dir, "c.WAV"), new byte[8]);
@@ -113,16 +114,17 @@ public class FileBrowserTests
         TapRow("big.wav");
         UILabel message = Game.Get<UILabel>("LAFS_label_message");
         Assert.InRange(message.alpha, 0.9f, 1f);
+        Assert.Contains("2 MB", message.text);
         Game.Frames(30);
         Assert.InRange(message.alpha, 0.6f, 0.7f);
         Assert.Null(play.clip);
 
         TapRow("sub");
-        Assert.Equal(Path.Combine(dir, "sub"), Way());
-        Assert.Empty(Labels());
+        Assert.Equal(Path.Combine(dir, "sub") + "/", Way());
+        Assert.Equal(new[] { "deep", "inner.wav" }, Labels());
         Game.Tap("LAFS_BackFolderButton");
         Assert.Equal(dir + "/", Way());
-        Directory.Delete(Path.Combine(dir, "sub"));
+        Directory.Delete(Path.Combine(dir, "sub"), true);
         TapRow("sub");
         Assert.Equal(dir + "/", Way());
         Assert.Equal(4, Labels().Length);

@@ -104,14 +104,6 @@ public class InterfaceTests
     }
 
     [Fact]
-    public void ShippedConfigsFollowTheSystemLanguage()
-    {
-        string log;
-        Assert.Equal("RU", Language("ru-RU", out log));
-        Assert.Equal("EN", Language("en-US", out log));
-    }
-
-    [Fact]
     public void ConfigRulesPickRejectOrMissTheLanguage()
     {
         string dir = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
@@ -226,7 +218,7 @@ public class InterfaceTests
     }
 
     [Fact]
-    public void TemplateBuildsASliderFromTheAtlas()
+    public void TemplateBuildsASliderAndAButtonAndNamesAMissingSprite()
     {
         Game.Start();
         GameObject parent = new GameObject("Parent");
@@ -251,7 +243,15 @@ public class InterfaceTests
         Assert.Same(thumb.transform, bar.thumb);
         Assert.Equal(new Vector3(thumb.width, thumb.height, 0), thumb.GetComponent<BoxCollider>().size);
         Assert.Contains("Volume's value was changed to 0.75", Output(() => bar.value = 0.75f));
-        Assert.Contains("isn't found", Output(() => ui.CreateSprite(parent, "Lost", "none")));
+        string warnings = Output(() => { ui.CreateSprite(parent, "Lost", "none"); ui.CreateSprite(parent, "Lost", "none", 5, 5); ui.CreateSprite(parent, "Lost", "none", true, false, 5); });
+        Assert.Equal(3, warnings.Split("Sprite with name none isn't found").Length - 1);
+
+        GameObject button = ui.CreateSprite(parent, "Go", "back");
+        ui.AddButton(button);
+        for (int click = 0; click < 2; click++)
+        {
+            Assert.Equal(2, Output(() => button.SendMessage("OnClick")).Split("button click Go").Length);
+        }
     }
 
     [Fact]

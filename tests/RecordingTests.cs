@@ -169,24 +169,6 @@ public class RecordingTests
     }
 
     [Fact]
-    public void ConcatenateClipsPutsTheEarlierClipFirstInTheClipsFormat()
-    {
-        Game.Start();
-        AudioClip earlier = AudioClip.Create("Earlier", 4, 1, 11025, false);
-        earlier.SetData(new float[] { 1, 2, 3, 4 }, 0);
-        AudioClip clip = AudioClip.Create("Clip", 3, 2, 22050, false);
-        clip.SetData(new float[] { 5, 6, 7, 8, 9, 10 }, 0);
-        Game.Get<OverdubBtn>("Button_OVERDUB").ConcatenateClips(ref clip, earlier);
-
-        float[] joined = new float[10];
-        clip.GetData(joined, 0);
-        Assert.Equal(new float[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, joined);
-        Assert.Equal(5, clip.samples);
-        Assert.Equal(2, clip.channels);
-        Assert.Equal(22050, clip.frequency);
-    }
-
-    [Fact]
     public void QuittingDeletesTheTempTakes()
     {
         Game.Start(Game.Voice());

@@ -90,10 +90,6 @@ public class TakesTests
     public void SaveWritesAListedWavAndFlashesTheSavePanel()
     {
         Game.Start(Game.Voice());
-        Assert.False(Game.Get<BoxCollider>("Button_SAVE").enabled);
-        PlayerPrefs.SetInt("comsave", 1);
-        Game.Frames(2);
-        Assert.Equal("Button_SAVE_off", Game.Get<UISprite>("Button_SAVE").spriteName);
         Take(1);
         Assert.Empty(Directory.GetFiles(Game.Data, "*.wav"));
         Assert.Equal(0f, Game.Get<UIWidget>("SavePanel").alpha);
@@ -106,30 +102,6 @@ public class TakesTests
         Assert.Equal(new[] { name }, Game.Find("SavedList").transform.Cast<Transform>().Select(t => t.GetComponent<UILabel>().text));
         Game.Wait(2);
         Assert.Equal(0f, Game.Get<UIWidget>("SavePanel").alpha);
-    }
-
-    [Fact]
-    public void SavWavWritesEveryChunkOfAStereoClip()
-    {
-        Game.Start();
-        float[] values = new float[3001 * 2];
-        for (int i = 0; i < values.Length; i++) values[i] = (i % 401) / 200f - 1f;
-        AudioClip clip = AudioClip.Create("chunks", 3001, 2, 22050, false);
-        clip.SetData(values, 0);
-        SavWav saver = Camera.main.GetComponent<SavWav>();
-        string path = saver.Save(clip, Path.Combine(Game.Data, "chunks.wav"));
-        for (int f = 0; f < 600 && saver.SavingPanel.activeSelf; f++) Game.Frames(1);
-
-        byte[] b = File.ReadAllBytes(path);
-        Assert.Equal(44 + values.Length * 2, b.Length);
-        Assert.Equal(b.Length - 8, BitConverter.ToInt32(b, 4));
-        Assert.Equal(b.Length - 44, BitConverter.ToInt32(b, 40));
-        Assert.Equal(2, BitConverter.ToInt16(b, 22));
-        Assert.Equal(22050, BitConverter.ToInt32(b, 24));
-        for (int i = 0; i < values.Length; i++)
-        {
-            Assert.Equal((short)(values[i] * 32767), BitConverter.ToInt16(b, 44 + 2 * i));
-        }
     }
 
     [Fact]

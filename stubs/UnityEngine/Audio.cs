@@ -206,7 +206,6 @@ namespace UnityEngine
         }
 
         public string error { get; private set; }
-        public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
 
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
