@@ -50,7 +50,7 @@ public static class Startup
         overdub.tag = "OverdubBtn";
         overdub.AddComponent<BoxCollider>().enabled = false;
         overdub.AddComponent<OverdubBtn>();
-        Colors(overdub, false);
+        Colors(overdub);
 
         GameObject scrollView = Make("ScrollView", top, 0, 60);
         scrollView.AddComponent<UICenterOnChild>();
@@ -63,11 +63,11 @@ public static class Startup
         GameObject left = SpriteObject("ButtonLeft", top, -300, 60);
         left.AddComponent<ChangeMicrophoneButtons>().btn = ButtonType.GoLeft;
         left.AddComponent<BoxCollider>();
-        Colors(left, false);
+        Colors(left);
         GameObject right = SpriteObject("ButtonRight", top, 300, 60);
         right.AddComponent<ChangeMicrophoneButtons>().btn = ButtonType.GoRight;
         right.AddComponent<BoxCollider>();
-        Colors(right, false);
+        Colors(right);
 
         GameObject watch = Make("Watch", null, 0, 0);
         forwatch commands = watch.AddComponent<forwatch>();
@@ -241,12 +241,11 @@ public static class Startup
         return go;
     }
 
-    static void Colors(GameObject go, bool longPress)
+    static void Colors(GameObject go)
     {
         ColorButtonOnPress colors = go.AddComponent<ColorButtonOnPress>();
         colors.Default = Color.white;
         colors.Pressed = new Color(0.6f, 0.6f, 0.6f);
-        colors.LongPress = longPress;
     }
 
     /// <summary>

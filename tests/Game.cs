@@ -56,6 +56,30 @@ static class Game
         return Find(name).GetComponent<T>();
     }
 
+    /// <summary>A key for one frame, then frames for the command it sets to run.</summary>
+    public static void Key(string key)
+    {
+        Input.PressKey(key);
+        Frames(5);
+    }
+
+    /// <summary>What the program prints while act runs.</summary>
+    public static string Output(Action act)
+    {
+        TextWriter old = Console.Out;
+        StringWriter text = new StringWriter();
+        Console.SetOut(text);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return text.ToString();
+    }
+
     /// <summary>Press, a frame, release and click, then a frame.</summary>
     public static void Tap(string name)
     {

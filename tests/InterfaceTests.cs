@@ -6,22 +6,6 @@ using Xunit;
 
 public class InterfaceTests
 {
-    static string Output(Action act)
-    {
-        TextWriter old = Console.Out;
-        StringWriter text = new StringWriter();
-        Console.SetOut(text);
-        try
-        {
-            act();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return text.ToString();
-    }
-
     static string Language(string culture, out string log)
     {
         CultureInfo old = CultureInfo.CurrentCulture;
@@ -29,7 +13,7 @@ public class InterfaceTests
         try
         {
             Localization.language = "XX";
-            log = Output(() => Game.Start());
+            log = Game.Output(() => Game.Start());
             return Localization.language;
         }
         finally
@@ -75,14 +59,14 @@ public class InterfaceTests
         Game.Wait(0.4f);
         Assert.True(popup.showing);
         Assert.Equal(1f, Game.Get<UIWidget>("UI Root/Main Camera/FollowUs/UIWidget").alpha);
-        string printed = Output(() => Game.Tap("UI Root/Main Camera/FollowUs/UIWidget/UIButton"));
+        string printed = Game.Output(() => Game.Tap("UI Root/Main Camera/FollowUs/UIWidget/UIButton"));
         Assert.False(popup.showing);
         Assert.Contains("OpenURL http://www.samplestudio.example", printed);
         Game.Tap("FollowUs");
         Input.PressKey("escape");
         Game.Frames(1);
         Assert.False(popup.showing);
-        printed = Output(() => Game.Find("MoreApps").SendMessage("OnPress", true));
+        printed = Game.Output(() => Game.Find("MoreApps").SendMessage("OnPress", true));
         Assert.Contains("OpenURL http://www.samplestudio.example", printed);
     }
 
@@ -242,15 +226,15 @@ public class InterfaceTests
         Assert.Same(fore, bar.foregroundWidget);
         Assert.Same(thumb.transform, bar.thumb);
         Assert.Equal(new Vector3(thumb.width, thumb.height, 0), thumb.GetComponent<BoxCollider>().size);
-        Assert.Contains("Volume's value was changed to 0.75", Output(() => bar.value = 0.75f));
-        string warnings = Output(() => { ui.CreateSprite(parent, "Lost", "none"); ui.CreateSprite(parent, "Lost", "none", 5, 5); ui.CreateSprite(parent, "Lost", "none", true, false, 5); });
+        Assert.Contains("Volume's value was changed to 0.75", Game.Output(() => bar.value = 0.75f));
+        string warnings = Game.Output(() => { ui.CreateSprite(parent, "Lost", "none"); ui.CreateSprite(parent, "Lost", "none", 5, 5); ui.CreateSprite(parent, "Lost", "none", true, false, 5); });
         Assert.Equal(3, warnings.Split("Sprite with name none isn't found").Length - 1);
 
         GameObject button = ui.CreateSprite(parent, "Go", "back");
         ui.AddButton(button);
         for (int click = 0; click < 2; click++)
         {
-            Assert.Equal(2, Output(() => button.SendMessage("OnClick")).Split("button click Go").Length);
+            Assert.Equal(2, Game.Output(() => button.SendMessage("OnClick")).Split("button click Go").Length);
         }
     }
 

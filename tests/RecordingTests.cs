@@ -124,10 +124,10 @@ public class RecordingTests
         Game.Tap("ButtonLeft");
         Assert.Equal(3, GlobalVariables.ChoosedMicrophone);
         Assert.Equal(new Vector3(-600, 60, 0), Game.Find("ScrollView").transform.localPosition);
-        for (int i = 0; i < 3; i++) Key("8");
+        for (int i = 0; i < 3; i++) Game.Key("8");
         Assert.Equal(1, GlobalVariables.ChoosedMicrophone);
         Assert.Null(GameObject.Find("ButtonLeft"));
-        Key("9");
+        Game.Key("9");
         Assert.Equal(2, GlobalVariables.ChoosedMicrophone);
         Game.Find("ButtonLeft");
     }
@@ -136,20 +136,13 @@ public class RecordingTests
     public void WithoutAMicrophoneRecordingRecordsNothingAndSaysSo()
     {
         Game.Start();
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try
+        string output = Game.Output(() =>
         {
             Game.Tap("Button_RECORD");
             Game.Wait(1);
             Game.Tap("Button_RECORD");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("Microphone not Connected", output.ToString());
+        });
+        Assert.Contains("Microphone not Connected", output);
         Assert.Equal(0, Game.Find("RecList").transform.childCount);
         Assert.False(Directory.Exists(Path.Combine(Game.Data, "temp")));
     }
@@ -180,12 +173,6 @@ public class RecordingTests
         Assert.Single(Directory.GetFiles(temp));
         Engine.Quit();
         Assert.False(Directory.Exists(temp));
-    }
-
-    static void Key(string key)
-    {
-        Input.PressKey(key);
-        Game.Frames(2);
     }
 
     /// <summary>Presses record; returns the index of the input sample the take starts at.</summary>

@@ -22,12 +22,6 @@ public class TakesTests
         Game.Frames(5);
     }
 
-    static void Key(string key)
-    {
-        Input.PressKey(key);
-        Game.Frames(5);
-    }
-
     [Fact]
     public void PlayButtonPlaysAndStopsTheTake()
     {
@@ -108,25 +102,25 @@ public class TakesTests
     public void KeysRecordPlaySaveChangeMicrophoneAndChooseALine()
     {
         Game.Start(Game.Voice());
-        Key("r");
+        Game.Key("r");
         Game.Wait(1);
-        Key("r");
+        Game.Key("r");
         Game.Find("Line1");
-        Key("7");
+        Game.Key("7");
         Assert.Equal(-1, PlayerPrefs.GetInt("comcurrentLine"));
-        Key("p");
+        Game.Key("p");
         Assert.Equal(1, PlayerPrefs.GetInt("fplay"));
-        Key("6");
+        Game.Key("6");
         Assert.Single(Directory.GetFiles(Game.Data, "*.wav"));
-        Key("9");
+        Game.Key("9");
         Assert.Equal(2, GlobalVariables.ChoosedMicrophone);
-        Key("8");
+        Game.Key("8");
         Assert.Equal(1, GlobalVariables.ChoosedMicrophone);
 
         Thread.Sleep(1100);
         Take(0.5f);
         Game.Find("Line1").SendMessage("OnPress", true);
-        Key("7");
+        Game.Key("7");
         Assert.Equal("LineGlow", Game.Get<UISprite>("Line2").spriteName);
         Assert.Equal("Line", Game.Get<UISprite>("Line1").spriteName);
     }
@@ -146,7 +140,7 @@ public class TakesTests
 
         Game.Tap("PausePanel");
         Assert.False(GlobalVariables.FullScreenBannerShow);
-        Key("p");
+        Game.Key("p");
         Assert.Equal(0, PlayerPrefs.GetInt("fplay"));
         Assert.Equal(0, PlayerPrefs.GetInt("complay"));
     }
