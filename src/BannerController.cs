@@ -16,10 +16,16 @@ public class BannerController : MonoBehaviour
         MainSource = GameObject.Find("RecordAudioSource").GetComponent<AudioSource>();
         Recorder = GameObject.Find("Button_RECORD").GetComponent<MicrophoneRecord>();
 
-        // Handlers are never unsubscribed, so the events keep this object referenced.
+        // OnDestroy unsubscribes them, so the events do not keep a destroyed controller.
         AlraTec.Ad.Banner.Click += OnBannerClick;
         AlraTec.Ad.Interstitial.Impression += OnFullBannerImpression;
         Debug.Log("Banner show "+GlobalVariables.FullScreenBannerShow);
+    }
+
+    void OnDestroy()
+    {
+        AlraTec.Ad.Banner.Click -= OnBannerClick;
+        AlraTec.Ad.Interstitial.Impression -= OnFullBannerImpression;
     }
 
     void OnBannerClick()
@@ -73,7 +79,8 @@ public class BannerController : MonoBehaviour
     /// </summary>
     public void Resume()
     {
-        if (GlobalVariables.WasRecording)
+        // Only a take still paused: one stopped or overdubbed under the ad records on as it is.
+        if (GlobalVariables.WasRecording && Recorder.Paused)
         {
             Recorder.Unpause();
         }

@@ -184,7 +184,7 @@ public class MicrophoneRecord : MonoBehaviour {
 		}
 	}
 	
-	void MonoToStereo(AudioClip mono, AudioClip stereo, bool killMono)
+	void MonoToStereo(AudioClip mono, ref AudioClip stereo, bool killMono)
 	{
 		float[] samples = new float[mono.samples];
 		mono.GetData(samples, 0);
@@ -307,6 +307,7 @@ public class MicrophoneRecord : MonoBehaviour {
 			recordingTime = 0;
 			pauserTime = 0;
 			Recording = true;
+			Paused = false;
 			
 			GameObject.Find("Button_PLAY").GetComponent<BoxCollider>().enabled = false;
 			GameObject.Find("Button_SAVE").GetComponent<BoxCollider>().enabled = false;
@@ -496,6 +497,7 @@ public class MicrophoneRecord : MonoBehaviour {
 
 			pauserTime = 0;
 			Recording = true;
+			Paused = false;
 		}
 
 

@@ -81,7 +81,7 @@ public class MicrophoneRecordOld : MonoBehaviour {
 		
 		if (recording)
 		{
-			recordingTime += Time.deltaTime;
+			recordingTime = Mathf.Clamp(recordingTime + Time.deltaTime, 0, MAX_REC_TIME);
 		}
 	}
 	

@@ -111,15 +111,15 @@ public class Parser :MonoBehaviour
 			return;
 		}
 		
-		// With several build languages, the system language is chosen; the fallback is EN, and the
-		// choice is not checked against build_languages.
+		// With several build languages, the system language is chosen when it is in the build; the
+		// fallback is EN when the build has it, else the first build language.
 		if (build_languages.Count>1)
 		{
-			Localization.language = "EN";
+			Localization.language = build_languages.Contains("EN") ? "EN" : build_languages[0];
 			
 			for (int i=0; i<languages.Length;i++)
 			{
-				if (Application.systemLanguage == sys_languages[i])
+				if (Application.systemLanguage == sys_languages[i] && build_languages.Contains(languages[i]))
 				{
 					Localization.language = languages[i];
 					break;
@@ -128,9 +128,8 @@ public class Parser :MonoBehaviour
 		}
 		else
 		{
-			// GetLangIndex returns -1 for a code not in languages, which would make this index
-			// fail.
-			Localization.language = languages[GetLangIndex(build_languages[0])];
+			// The project lists it as available, so it is used even when languages does not hold it.
+			Localization.language = build_languages[0];
 		}
 	}
 	

@@ -83,6 +83,7 @@ public class SavWav : MonoBehaviour
 		catch (IOException e)
 		{
 			Debug.LogException(e);
+			yield break;
 		}
 
 		SavingPanel.SetActive(true);

@@ -64,6 +64,22 @@ public class RecordingTests
         Assert.True(recorder.Paused && GlobalVariables.FullScreenBannerShow);
         Game.Tap("PausePanel");
         Assert.False(recorder.Paused || GlobalVariables.FullScreenBannerShow);
+
+        // Stopped under the ad, the next take counts its time and the panel leaves it running.
+        AlraTec.Ad.Banner.Raise();
+        Game.Tap("Button_RECORD");
+        start = Record();
+        Game.Wait(1.2f);
+        Game.Tap("PausePanel");
+        Game.Tap("Button_RECORD");
+        take = Take(voice, out input);
+        Assert.InRange(Run(take, 1, input, start + 1), 1.2f * 44100, take.Length);
+
+        // After a scene reload only the new controller hears the ad.
+        Engine.Reset();
+        Engine.Boot();
+        Game.Frames(1);
+        Assert.Equal(2, Game.Output(() => AlraTec.Ad.Banner.Raise()).Split("Banner click").Length);
     }
 
     [Fact]
@@ -91,6 +107,16 @@ public class RecordingTests
         Assert.Equal(take.Length, first + 2 + second);
         Assert.Equal(1, Game.Find("RecList").transform.childCount);
         Assert.Null(OverdubBtn.TempClip);
+
+        // Overdubbed under an ad, the new part still counts its time.
+        Record();
+        Game.Wait(1);
+        AlraTec.Ad.Banner.Raise();
+        Game.Find("Button_OVERDUB").SendMessage("OnClick");
+        Game.Wait(1);
+        Game.Tap("PausePanel");
+        Game.Tap("Button_RECORD");
+        Assert.InRange(Take(voice, out input).Length / 44100f, 1.95f, 2.1f);
     }
 
     [Fact]

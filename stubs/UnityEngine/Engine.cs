@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop (a host program, not rebuilt): the host boots it, steps
 // frames and quits it; each step runs Awake, Start, FixedUpdate, Update, Invokes, coroutines and
-// Destroys, as the engine does for a loaded scene.
+// Destroys (with OnDestroy), as the engine does for a loaded scene.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -80,6 +80,7 @@ namespace UnityEngine
         /// <summary>Unloads the scene and sets the clock back, as a fresh start of the program.</summary>
         public static void Reset()
         {
+            foreach (MonoBehaviour b in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList()) Call(b, "OnDestroy");
             foreach (GameObject o in objects) o.destroyed = true;
             objects.Clear();
             invokes.Clear();
@@ -130,12 +131,14 @@ namespace UnityEngine
             Component c = o as Component;
             if (c != null)
             {
+                if (c is MonoBehaviour) Call((MonoBehaviour)c, "OnDestroy");
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
                 return;
             }
             GameObject g = (GameObject)o;
             foreach (Transform child in g.transform) Remove(child.gameObject);
+            foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>()) Call(b, "OnDestroy");
             g.transform.parent = null;
             g.destroyed = true;
             foreach (Component part in g.components) part.destroyed = true;
