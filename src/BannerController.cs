@@ -79,8 +79,7 @@ public class BannerController : MonoBehaviour
     /// </summary>
     public void Resume()
     {
-        // Only a take still paused: one stopped or overdubbed under the ad records on as it is.
-        if (GlobalVariables.WasRecording && Recorder.Paused)
+        if (GlobalVariables.WasRecording)
         {
             Recorder.Unpause();
         }

@@ -227,7 +227,8 @@ public class MicrophoneRecord : MonoBehaviour {
 	}
 	public void Unpause()
 	{
-		if (Recording)
+		// Only a paused take: one started or overdubbed since the pause records on as it is.
+		if (Recording && Paused)
 		{
 			// A new microphone buffer starts after a pause; TrimClip appends it onto clip2 at the
 			// next pause or stop.
