@@ -35,21 +35,11 @@ public class ButtonPressScript : MonoBehaviour
         GetComponent<UISprite>().spriteName = DiactiveSprite.name;
         //Выделяем память под делегат и соединяем его с методом MyOnPress
 
-        PressingButtonEvent foo = new PressingButtonEvent(MyOnPress);
-        PressingButtonEvent foo2 = new PressingButtonEvent(MyOnPress);
+        pressingTriggerIn = new PressingButtonEvent(MyOnPress);
+        pressingTriggerOut = new PressingButtonEvent(MyOnPress);
 
-        PressingButtonEvent foo3 = new PressingButtonEvent(GetComponent<StateOfTheElement>().MyOnPress);
-        PressingButtonEvent foo4 = new PressingButtonEvent(GetComponent<StateOfTheElement>().MyOnPress);
-
-
-
-        pressingTriggerIn = foo;
-        pressingTriggerOut = foo2;
-
-
-
-        pressingTriggerIn += foo3;
-        pressingTriggerOut += foo4;
+        pressingTriggerIn += GetComponent<StateOfTheElement>().MyOnPress;
+        pressingTriggerOut += GetComponent<StateOfTheElement>().MyOnPress;
 
     }																		   //+= признак добавить метод
 

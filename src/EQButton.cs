@@ -22,7 +22,7 @@ public class EQButton : MonoBehaviour
         // PanelsDriver panels must be set before this Start runs.
         Obj = PanelsDriver.EqualizerPanel;
         SavedClipsBtn = GameObject.FindGameObjectWithTag("Saved_button").GetComponent<ButtonPressScript>();
-        this.FXButton = GameObject.FindGameObjectWithTag("FX_button").GetComponent<ButtonPressScript>();
+        FXButton = GameObject.FindGameObjectWithTag("FX_button").GetComponent<ButtonPressScript>();
     }
 
  void OnPress(bool pressed)

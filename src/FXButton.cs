@@ -21,7 +21,7 @@ public class FXButton : MonoBehaviour
         // PanelsDriver panels must be set before this Start runs.
         Obj = PanelsDriver.FXPanel;
         SavedPanelButton = GameObject.FindGameObjectWithTag("Saved_button").GetComponent<ButtonPressScript>();
-        this.EQButton = GameObject.FindGameObjectWithTag("EQ_button").GetComponent<ButtonPressScript>();
+        EQButton = GameObject.FindGameObjectWithTag("EQ_button").GetComponent<ButtonPressScript>();
     }
 
     void OnPress(bool pressed)

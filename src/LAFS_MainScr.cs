@@ -198,8 +198,7 @@ public class LAFS_MainScr : MonoBehaviour {
 
             LoadFileSystem( new_path );
         } else if ( Application.platform == RuntimePlatform.IPhonePlayer ) {
-            string new_path = "/";
-            LoadFileSystem( new_path );
+            LoadFileSystem( "/" );
         }
     }
 

@@ -40,7 +40,7 @@ public class LAFS_Slider_Trigger : MonoBehaviour {
     // Use this for initialization
     void Start() {
         if ( Obj_camera == null ) {
-            Obj_camera = GameObject.Find( "Main Camera" ).gameObject;
+            Obj_camera = GameObject.Find( "Main Camera" );
         }
     }
 

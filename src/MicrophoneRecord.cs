@@ -265,10 +265,8 @@ public class MicrophoneRecord : MonoBehaviour {
     
 		GameObject line = GlobalVariables.LastLine;
 
-		float myCipLenght = clip2.length;
-
 		line.transform.FindChild("RecordTxt").GetComponent<UILabel>().text = "Record " + GlobalVariables.AmountOfRecords;
-		line.transform.FindChild("LengthTxt").GetComponent<UILabel>().text = TimeToString(myCipLenght);
+		line.transform.FindChild("LengthTxt").GetComponent<UILabel>().text = TimeToString(clip2.length);
 
 		if (!Directory.Exists(Application.persistentDataPath + "/temp"))
 		{
@@ -382,8 +380,7 @@ public class MicrophoneRecord : MonoBehaviour {
 			b++;
 		}
 		
-		AudioClip resultClip = new AudioClip();
-		resultClip = AudioClip.Create("ResultClip", clip1samples, clip1channels, clip1Freq, false);
+		AudioClip resultClip = AudioClip.Create("ResultClip", clip1samples, clip1channels, clip1Freq, false);
 		resultClip.SetData(samples3, 0);
 		
 		return resultClip;

@@ -114,9 +114,7 @@ public class MicrophoneRecordOld : MonoBehaviour {
 		GameObject.Find("RecList").GetComponent<RecrodLineCreator>().AddLine();
 		GameObject line = GlobalVariables.LastLine;
 		
-		float myCipLenght = clip.length;
-		
-		line.GetComponent<UILabel>().text = "Record " + GlobalVariables.AmountOfRecords + " : " + TimeToString(myCipLenght);
+		line.GetComponent<UILabel>().text = "Record " + GlobalVariables.AmountOfRecords + " : " + TimeToString(clip.length);
 		
 		// The path is built from the label text and no file is written here.
 		line.GetComponent<LineSoundBank>().RecordPath = Application.persistentDataPath + "/temp/" + line.GetComponent<UILabel>().text;

@@ -48,9 +48,7 @@ public class SavWav : MonoBehaviour
 	// ---- MEMORY MAP ---- //
 	string CombinePath(string path)
 	{
-		path = Path.Combine(Application.persistentDataPath, path);
-
-		return path;
+		return Path.Combine(Application.persistentDataPath, path);
 	}
 	string GetAndroidMemoryCardPath()
 	{
@@ -116,7 +114,7 @@ public class SavWav : MonoBehaviour
 			// the saving work is spread over frames instead of yielding for every chunk.
 			if ((int)(1000f*position/total)%20 == 0)
 			{
-				progress = Mathf.Clamp((float)(bufferSize*20 + position)/(float)total, 0.0f, 1.0f);
+				progress = Mathf.Clamp((float)(bufferSize*20 + position)/total, 0.0f, 1.0f);
 				ProgressBar.value = progress;
 				SavingLabel.text = string.Format("Saving...\n{0:00}%", progress*100);
 				yield return null;
@@ -166,8 +164,7 @@ public class SavWav : MonoBehaviour
 			// Scales from -1..1 to the Int16 range; values beyond ±1 are not clamped before the
 			// cast.
 			intData[i] = (short) (dataSource[i] * rescaleFactor);
-			byte[] byteArr = new byte[2];
-			byteArr = BitConverter.GetBytes(intData[i]);
+			byte[] byteArr = BitConverter.GetBytes(intData[i]);
 			byteArr.CopyTo(bytesData, i * 2);
 		}
 		fileStream.Write(bytesData, 0, bytesData.Length);

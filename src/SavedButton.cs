@@ -10,8 +10,8 @@ public class SavedButton : MonoBehaviour
 
     void Start()
     {
-        this.EQButton = GameObject.FindGameObjectWithTag("EQ_button").GetComponent<ButtonPressScript>();
-        this.FXButton = GameObject.FindGameObjectWithTag("FX_button").GetComponent<ButtonPressScript>();
+        EQButton = GameObject.FindGameObjectWithTag("EQ_button").GetComponent<ButtonPressScript>();
+        FXButton = GameObject.FindGameObjectWithTag("FX_button").GetComponent<ButtonPressScript>();
     }
 
     void OnPress(bool pressed)

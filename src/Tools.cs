@@ -15,7 +15,7 @@ public static class Tools
         int r = int.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
         int g = int.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
         int b = int.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-        c = new Color((float)r/255f,(float)g/255f,(float)b/255f,1f);
+        c = new Color(r/255f,g/255f,b/255f,1f);
     }
 
     /// <summary>
