@@ -111,9 +111,9 @@ public class LAFS_MainScr : MonoBehaviour {
             PlayerPrefs.SetString( "LAFS_path" , V_path );
             V_current_path = V_path;
 
-            // x is the parent path length; names are cut from this index, so "/a/" plus "/a/b"
+            // Names are cut from the end of the parent path, so "/a/" plus "/a/b"
             // shows "b".
-            int x = V_path.Length;
+            int V_name_start = V_path.Length;
 
             ClearFileBrowser();
             GameObject V_ele;
@@ -129,7 +129,7 @@ public class LAFS_MainScr : MonoBehaviour {
 
                     string V_path_new = string.Empty;
 
-                    for ( int j = x ; j < path_folder[i].Length ; j++ ) {
+                    for ( int j = V_name_start ; j < path_folder[i].Length ; j++ ) {
                         V_path_new += path_folder[i][j];
                     }
 
@@ -144,7 +144,7 @@ public class LAFS_MainScr : MonoBehaviour {
                         break;
                     }
                     string V_path_new = string.Empty;
-                    for ( int j = x ; j < path_file[i].Length ; j++ ) {
+                    for ( int j = V_name_start ; j < path_file[i].Length ; j++ ) {
                         V_path_new += path_file[i][j];
                     }
 
@@ -178,21 +178,21 @@ public class LAFS_MainScr : MonoBehaviour {
     }
 
     public void GoBackFolder() {
-        int x = 0;
+        int V_separator = 0;
 
         // Starts one before the end to skip a trailing separator; "/a/b/" goes back to "/a/".
         for ( int i = V_current_path.Length - 2 ; i >= 0 ; i-- ) {
             if ( V_current_path[i] == '\\' || V_current_path[i] == '/' ) {
-                x = i;
+                V_separator = i;
                 break;
             }
         }
 
-        // At x of 1 or less, a root is reached; only on iPhone does it move to "/".
-        if ( x > 1 ) {
+        // With the separator at 1 or less, a root is reached; only on iPhone does it move to "/".
+        if ( V_separator > 1 ) {
             string new_path = string.Empty;
 
-            for ( int i = 0 ; i <= x ; i++ ) {
+            for ( int i = 0 ; i <= V_separator ; i++ ) {
                 new_path += V_current_path[i];
             }
 

@@ -13,11 +13,11 @@ public static class Startup
         root.AddComponent<UIRoot>();
         root.AddComponent<BackButton>();
         root.AddComponent<Parser>();
-        GameObject ui = Make("Main Camera", root, 0, 0);
-        ui.tag = "MainCamera";
-        ui.AddComponent<Camera>();
-        SavWav saver = ui.AddComponent<SavWav>();
-        ui.AddComponent<LAFS_slider_mouse>();
+        GameObject camera = Make("Main Camera", root, 0, 0);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        SavWav saver = camera.AddComponent<SavWav>();
+        camera.AddComponent<LAFS_slider_mouse>();
 
         GlobalVariables global = Make("GlobalVar", null, 0, 0).AddComponent<GlobalVariables>();
         global.MicrophoneSounds = new AudioClip[4];
@@ -27,8 +27,8 @@ public static class Startup
         }
         Make("RecordAudioSource", null, 0, 0).AddComponent<AudioSource>();
 
-        GameObject top = ScalePanel("TopPanel", ui, 180);
-        GameObject bottom = ScalePanel("BottomPanel", ui, -180);
+        GameObject top = ScalePanel("TopPanel", camera, 180);
+        GameObject bottom = ScalePanel("BottomPanel", camera, -180);
 
         GameObject play = Button("Button_PLAY", top, -150, -100, true);
         play.GetComponent<BoxCollider>().enabled = false;
@@ -92,21 +92,21 @@ public static class Startup
         Button("FXButton", bottom, 0, -120, true).AddComponent<FXButton>().gameObject.tag = "FX_button";
         Button("SavedButton", bottom, 300, -120, true).AddComponent<SavedButton>().gameObject.tag = "Saved_button";
         Make("PanelsDriver", null, 0, 0).AddComponent<PanelsDriver>();
-        GameObject knob = Make("Knob", SlidePanel("EqualizerPanel", ui), 0, 0);
+        GameObject knob = Make("Knob", SlidePanel("EqualizerPanel", camera), 0, 0);
         GameObject foreground = SpriteObject("Foreground", knob, 0, 0);
         foreground.GetComponent<UISprite>().width = 200;
         knob.AddComponent<UIKnob>().foreground = foreground.transform;
-        SlidePanel("FXPanel", ui);
-        GameObject savedList = Make("SavedList", SlidePanel("SavedClipsPanel", ui), 0, 0);
+        SlidePanel("FXPanel", camera);
+        GameObject savedList = Make("SavedList", SlidePanel("SavedClipsPanel", camera), 0, 0);
         savedList.tag = "SavedList";
         savedList.AddComponent<SavedDriver>();
 
-        GameObject saving = Make("SavingPanel", ui, 0, 0);
+        GameObject saving = Make("SavingPanel", camera, 0, 0);
         saving.SetActive(false);
         saver.SavingPanel = saving;
         saver.ProgressBar = Make("ProgressBar", saving, 0, -40).AddComponent<UISlider>();
         saver.SavingLabel = Label("SavingLabel", saving, 0, 40).GetComponent<UILabel>();
-        GameObject savePanel = Make("SavePanel", ui, 0, 0);
+        GameObject savePanel = Make("SavePanel", camera, 0, 0);
         savePanel.AddComponent<UIWidget>().alpha = 0;
         TweenAlpha saved = savePanel.AddComponent<TweenAlpha>();
         saved.from = 1;
@@ -114,29 +114,29 @@ public static class Startup
         saved.duration = 2;
         saved.enabled = false;
 
-        GameObject pause = SpriteObject("PausePanel", ui, 0, 0);
+        GameObject pause = SpriteObject("PausePanel", camera, 0, 0);
         pause.AddComponent<BoxCollider>();
-        BannerController banner = Make("Banner", ui, 0, -330).AddComponent<BannerController>();
+        BannerController banner = Make("Banner", camera, 0, -330).AddComponent<BannerController>();
         banner.PausePanel = pause;
         EventDelegate.Add(pause.AddComponent<MyButton>().onClick, banner.Resume);
         pause.SetActive(false);
 
-        GameObject follow = SpriteObject("FollowUs", ui, 560, 300);
+        GameObject follow = SpriteObject("FollowUs", camera, 560, 300);
         follow.AddComponent<BoxCollider>();
         follow.AddComponent<UIButton>();
         follow.AddComponent<UIFollowUs>();
-        GameObject moreApps = Make("MoreApps", ui, 560, 220);
+        GameObject moreApps = Make("MoreApps", camera, 560, 220);
         moreApps.AddComponent<FollowLinks>().Link = "http://www.samplestudio.example";
         moreApps.AddComponent<BoxCollider>();
 
-        GameObject panelBG = Make("PanelBG", ui, 1280, 0);
+        GameObject panelBG = Make("PanelBG", camera, 1280, 0);
         panelBG.AddComponent<TweenPosition>().enabled = false;
         Make("Back", panelBG, -560, 300).AddComponent<BackForPanels>().gameObject.AddComponent<BoxCollider>();
-        GameObject addSound = Make("AddSound", ui, -560, 300);
+        GameObject addSound = Make("AddSound", camera, -560, 300);
         addSound.AddComponent<TestSoundAdd>().Obj = panelBG.GetComponent<TweenPosition>();
         addSound.AddComponent<BoxCollider>();
 
-        GameObject decor = Make("Decor", ui, 0, 0);
+        GameObject decor = Make("Decor", camera, 0, 0);
         AutoOn autoOn = decor.AddComponent<AutoOn>();
         autoOn.GO1 = Make("Reel1", decor, -200, 250);
         autoOn.GO2 = Make("Reel2", decor, 200, 250);
@@ -146,7 +146,7 @@ public static class Startup
         autoOn.GO3.SetActive(false);
         autoOn.GO1.AddComponent<CircleRotation>().RotationSpeed = 2;
         autoOn.GO2.AddComponent<CircleRotation>().RotationSpeed = 2;
-        GameObject tips = ScalePanel("Tips", ui, 0);
+        GameObject tips = ScalePanel("Tips", camera, 0);
         tips.AddComponent<UISprite>().spriteName = "Tips";
         tips.AddComponent<BoxCollider>();
         tips.AddComponent<CloseTheTips>();
@@ -161,8 +161,8 @@ public static class Startup
         start.Obj3 = top;
         start.Obj4 = bottom;
 
-        GameObject samples = Make("SamplesPanel", ui, -450, -20);
-        GameObject lafs = Make("LAFS", ui, 0, 0);
+        GameObject samples = Make("SamplesPanel", camera, -450, -20);
+        GameObject lafs = Make("LAFS", camera, 0, 0);
         for (int i = 1; i <= 2; i++)
         {
             GameObject sample = SpriteObject("Sample" + i, samples, 0, 120 - 100 * i);

@@ -43,21 +43,21 @@ public class UIFollowUs : MonoBehaviour
 		fade.duration = 0;
 		NGUITools.AddMissingComponent<BoxCollider>(fade.gameObject);
 		//Darken overlay sprite
-		UISprite dh = NGUITools.AddMissingComponent<UISprite>(fade.gameObject);
-		dh.depth = -1;
-		dh.autoResizeBoxCollider = true;
+		UISprite fadeSprite = NGUITools.AddMissingComponent<UISprite>(fade.gameObject);
+		fadeSprite.depth = -1;
+		fadeSprite.autoResizeBoxCollider = true;
 		// Anchored to the first UIRoot with 5 pixels of overshoot on each side so it covers the
 		// whole screen; there must be a UIRoot in the scene.
-		dh.SetAnchor(UIRoot.list[0].transform);
-		dh.leftAnchor.Set(0, -5);
-		dh.rightAnchor.Set(1, 5);
-		dh.bottomAnchor.Set(0, -5);
-		dh.topAnchor.Set(1, 5);
-		dh.ResetAnchors();
-		dh.atlas = followUsArt;
-		dh.spriteName = "fade";
+		fadeSprite.SetAnchor(UIRoot.list[0].transform);
+		fadeSprite.leftAnchor.Set(0, -5);
+		fadeSprite.rightAnchor.Set(1, 5);
+		fadeSprite.bottomAnchor.Set(0, -5);
+		fadeSprite.topAnchor.Set(1, 5);
+		fadeSprite.ResetAnchors();
+		fadeSprite.atlas = followUsArt;
+		fadeSprite.spriteName = "fade";
 		// Starts invisible; ta2 fades it to 1 on Open.
-		dh.alpha = 0;
+		fadeSprite.alpha = 0;
 		#endregion
 		
 		#region Background

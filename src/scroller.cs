@@ -8,11 +8,11 @@ public class scroller : MonoBehaviour {
 	
 	public SpringPanel spring;
 	private UICenterOnChild centr; 
-	private int i;
+	private int currentLine;
 	private int tmpChoosedMicrophone;
 	private GameObject buttonLeft;
 	private void Start(){
-		i=0;
+		currentLine=0;
 		// spring stays null until GetSpring runs, 0.1 s after Start.
 		Invoke("GetSpring",0.1f);
 		centr=GameObject.Find("ScrollView").GetComponent<UICenterOnChild>();
@@ -45,11 +45,11 @@ public class scroller : MonoBehaviour {
 		// PlayerPrefs acts as a command queue. -1 here and 0 for the other flags mean nothing is
 		// pending. Every flag is cleared even when the banner blocks it, so blocked commands are
 		// dropped.
-		if((i = PlayerPrefs.GetInt("comcurrentLine"))!=-1)
+		if((currentLine = PlayerPrefs.GetInt("comcurrentLine"))!=-1)
 		{
-			if (GameObject.Find("RecList").transform.childCount > i && !GlobalVariables.FullScreenBannerShow)
+			if (GameObject.Find("RecList").transform.childCount > currentLine && !GlobalVariables.FullScreenBannerShow)
 			{
-				GameObject.Find("RecList").transform.GetChild(i).gameObject.GetComponent<GlowLineElementWhenIChoosing>().OnPress(true);
+				GameObject.Find("RecList").transform.GetChild(currentLine).gameObject.GetComponent<GlowLineElementWhenIChoosing>().OnPress(true);
 			}
 			PlayerPrefs.SetInt("comcurrentLine",-1);
 		}
