@@ -19,8 +19,6 @@ static class Game
     public static void Start(string microphone = null, bool keepData = false)
     {
         Engine.Reset();
-        AlraTec.Ad.Banner.Reset();
-        AlraTec.Ad.Interstitial.Reset();
         GlobalVariables.FullScreenBannerShow = GlobalVariables.RecordStarted = GlobalVariables.FirstRecordHasBeenRecorded = false;
         GlobalVariables.WasRecording = GlobalVariables.WasPlaying = GlobalVariables.BottomPanelReady = false;
         GlobalVariables.LastLine = null;

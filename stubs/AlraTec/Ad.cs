@@ -10,9 +10,6 @@ namespace AlraTec
 
             /// <summary>Host: the user clicked the banner.</summary>
             public static void Raise() { if (Click != null) Click(); }
-
-            /// <summary>Drops every handler, as a fresh start of the program.</summary>
-            public static void Reset() { Click = null; }
         }
 
         public static class Interstitial
@@ -21,9 +18,6 @@ namespace AlraTec
 
             /// <summary>Host: a full-screen ad was shown.</summary>
             public static void Raise() { if (Impression != null) Impression(); }
-
-            /// <summary>Drops every handler, as a fresh start of the program.</summary>
-            public static void Reset() { Impression = null; }
         }
     }
 }
